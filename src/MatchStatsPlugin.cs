@@ -3,6 +3,7 @@
  * to Stats.Bind, logging any exception as a warning instead of letting it escape.
  */
 using System;
+using System.IO;
 using BepInEx;
 using BepInEx.Logging;
 using HarmonyLib;
@@ -10,7 +11,7 @@ using HarmonyLib;
 namespace MatchStats
 {
     [BepInPlugin(Guid, Name, Version)]
-    public sealed class MatchStatsPlugin : BaseUnityPlugin
+    public sealed partial class MatchStatsPlugin : BaseUnityPlugin
     {
         public const string Guid = "brarafen.straftat.matchstats";
         public const string Name = "MatchStats";
@@ -26,6 +27,9 @@ namespace MatchStats
             Log = Logger;
             Log.LogInfo("MatchStats " + Version + " loaded. Brarafen was here.");
 
+            // Checked before binding, because binding settings can write the config file; fresh
+            // means no saved choice exists yet.
+            bool fresh = !File.Exists(Config.ConfigFilePath);
             try
             {
                 // The Harmony instance takes the plugin Guid as its id.
@@ -35,6 +39,15 @@ namespace MatchStats
             {
                 // Only the exception message is logged, not its stack trace.
                 Log.LogWarning("Match stats are off: " + exc.Message);
+                // Returning here also skips the carry-over, since the stats setting was never
+                // bound.
+                return;
+            }
+
+            if (fresh)
+            {
+                // Any failure reading the old file is ignored and the default stays.
+                try { Carry(); } catch { }
             }
         }
     }
